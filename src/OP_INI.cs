@@ -5,7 +5,7 @@ using System.Security.Cryptography;
 
 namespace FilesHandler
 {
-    class OP_INI
+    public class OP_INI
     {
         // Declare API Function.
         [DllImport("kernel32")]

@@ -11,7 +11,7 @@ namespace ReadFile
     /// Word 파일(.doc, .docx)의 경우 Clipboard 이용하여 text 추출
     /// Excel(.xlsx, .xls), Powerpoint(.ppt, .pptx) 파일은 Office Interop 이용하여 추출
     /// PDF file의 경우 pdfbox-1.8.9 을 인용하여 추출함
-    class fileType
+    public class fileType
     {
         public fileType()
         {
