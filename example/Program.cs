@@ -3,7 +3,7 @@ using System.IO;
 using FilesHandler;
 using ReadFile;
 
-// example text FILE | encrypt SRC DST | decrypt SRC DST
+// example text FILE | encrypt SRC DST | decrypt SRC DST | ini FILE SECTION KEY [VALUE]
 public static class Program
 {
     [STAThread]
@@ -36,6 +36,13 @@ public static class Program
                 break;
             case "decrypt":
                 Console.WriteLine(ini.desDecryptFile(args[1], args[2]));
+                break;
+            case "ini":
+                if (args.Length > 4)
+                {
+                    ini.WriteiniFile(args[2], args[3], args[4], args[1]);
+                }
+                Console.WriteLine(ini.ReadiniFile(args[2], args[3], args[1]));
                 break;
         }
     }

@@ -7,6 +7,35 @@ public class OpIniTests
     private readonly OP_INI ini = new OP_INI();
 
     [Fact]
+    public void WrittenValuesReadBackAndAnOverwriteKeepsTheOthers()
+    {
+        string file = Path.GetTempFileName();
+        File.Delete(file);
+
+        ini.WriteiniFile("Main", "Name", "Alice", file);
+        ini.WriteiniFile("Other", "Count", "3", file);
+        Assert.Equal("Alice", ini.ReadiniFile("Main", "Name", file));
+        Assert.Equal("3", ini.ReadiniFile("Other", "Count", file));
+
+        ini.WriteiniFile("Main", "Name", "Bob", file);
+        Assert.Equal("Bob", ini.ReadiniFile("Main", "Name", file));
+        Assert.Equal("3", ini.ReadiniFile("Other", "Count", file));
+    }
+
+    [Fact]
+    public void AHandWrittenFileIsReadWithSpacesAndCaseIgnored()
+    {
+        string file = Path.GetTempFileName();
+        File.WriteAllText(file, "[ Server ]\r\n  Host  =  example.local  \r\n\r\n[Client]\r\nHost=other\r\n");
+
+        Assert.Equal("example.local", ini.ReadiniFile("server", "HOST", file));
+        Assert.Equal("other", ini.ReadiniFile("Client", "Host", file));
+        Assert.Equal("", ini.ReadiniFile("Server", "Port", file));
+        Assert.Equal("", ini.ReadiniFile("Missing", "Host", file));
+        Assert.Equal("", ini.ReadiniFile("Server", "Host", file + ".missing"));
+    }
+
+    [Fact]
     public void DesRoundTripGivesTheSameBytesBack()
     {
         string source = Path.GetTempFileName(), encrypted = source + ".des", decrypted = source + ".out";
