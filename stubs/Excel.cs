@@ -66,6 +66,7 @@ namespace Microsoft.Office.Interop.Excel
     {
         private readonly ISheet sheet;
         private readonly IFormulaEvaluator evaluator;
+        private readonly DataFormatter formatter = new DataFormatter();
 
         public Worksheet(ISheet sheet, IFormulaEvaluator evaluator)
         {
@@ -84,7 +85,7 @@ namespace Microsoft.Office.Interop.Excel
             {
                 CellReference reference = new CellReference(cell1);
                 ICell cell = sheet.GetRow(reference.Row)?.GetCell(reference.Col);
-                return new Range { Text = cell == null ? "" : new DataFormatter().FormatCellValue(cell, evaluator) };
+                return new Range { Text = cell == null ? "" : formatter.FormatCellValue(cell, evaluator) };
             }
         }
 
