@@ -29,6 +29,7 @@ namespace ReadFile
                 object file = path;
                 object miss = System.Reflection.Missing.Value;
 
+                int[] running = Process.GetProcessesByName("WINWORD").Select(p => p.Id).ToArray();
                 Microsoft.Office.Interop.Word.Application ap = new Microsoft.Office.Interop.Word.Application();
                 Microsoft.Office.Interop.Word.Documents docs = ap.Documents;
 
@@ -42,7 +43,7 @@ namespace ReadFile
                 object obj = System.Type.Missing;
                 doc.Close(ref obj, ref obj, ref obj);
 
-                Process[] procs = Process.GetProcessesByName("WINWORD");
+                Process[] procs = Process.GetProcessesByName("WINWORD").Where(p => !running.Contains(p.Id)).ToArray();
 
                 for (int i = 0; i < procs.Count(); i++)
                 {
@@ -65,6 +66,7 @@ namespace ReadFile
 			{
 	            string str = string.Empty;
 
+	            int[] running = Process.GetProcessesByName("powerpnt").Select(p => p.Id).ToArray();
         	    Microsoft.Office.Interop.PowerPoint.Application ppt_app = new Microsoft.Office.Interop.PowerPoint.Application();
 	            Microsoft.Office.Interop.PowerPoint.Presentation ppt_prs = ppt_app.Presentations.Open(path, Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoTrue);
 
@@ -86,7 +88,7 @@ namespace ReadFile
 	            ppt_prs.Close();
 	            ppt_app.Quit();
 
-                Process[] procs = Process.GetProcessesByName("powerpnt");
+                Process[] procs = Process.GetProcessesByName("powerpnt").Where(p => !running.Contains(p.Id)).ToArray();
 
                 for (int i = 0; i < procs.Count(); i++)
                 {
@@ -133,6 +135,7 @@ namespace ReadFile
             //for excel file only extracted data
             string str = "";
 
+            int[] running = Process.GetProcessesByName("excel").Select(p => p.Id).ToArray();
             Excel.Application excel = new Excel.Application();
             Excel.Workbook workbook;
             object miss = System.Type.Missing;
@@ -160,9 +163,9 @@ namespace ReadFile
                 int colCount = excelRange.Columns.Count; //Read the information that the sheet has used the column number. 	
 
                 //read row data of used range
-                for (int i = 1; i < rowCount + 30; i++) //for 1st line 
+                for (int i = excelRange.Row; i < excelRange.Row + rowCount + 29; i++) //for 1st line 
                 {
-                    for (int j = 0; j < colCount; j++)
+                    for (int j = excelRange.Column - 1; j < excelRange.Column - 1 + colCount; j++)
                     {
 						//read the data stored in each cell of a row.
                         string excelVal = woosheet.Range[englishCounter(j) + (i).ToString(), englishCounter(j) + (i).ToString()].Text;
@@ -184,7 +187,7 @@ namespace ReadFile
             workbook.Close(System.Type.Missing, System.Type.Missing, System.Type.Missing);
             excel.Quit();
 
-            Process[] procs = Process.GetProcessesByName("excel");
+            Process[] procs = Process.GetProcessesByName("excel").Where(p => !running.Contains(p.Id)).ToArray();
 
                 for (int i = 0; i < procs.Count(); i++)
                 {

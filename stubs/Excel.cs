@@ -96,9 +96,10 @@ namespace Microsoft.Office.Interop.Excel
             {
                 List<IRow> rows = Enumerable.Range(sheet.FirstRowNum, sheet.LastRowNum - sheet.FirstRowNum + 1)
                     .Select(sheet.GetRow).Where(row => row != null && row.LastCellNum > 0).ToList();
-                int height = rows.Count == 0 ? 1 : rows.Last().RowNum - rows.First().RowNum + 1;
-                int width = rows.Count == 0 ? 1 : rows.Max(row => row.LastCellNum) - rows.Min(row => row.FirstCellNum);
-                return new Range { Rows = new Range { Count = height }, Columns = new Range { Count = width } };
+                int top = rows.Count == 0 ? 0 : rows.First().RowNum, left = rows.Count == 0 ? 0 : rows.Min(row => row.FirstCellNum);
+                int height = rows.Count == 0 ? 1 : rows.Last().RowNum - top + 1;
+                int width = rows.Count == 0 ? 1 : rows.Max(row => row.LastCellNum) - left;
+                return new Range { Row = top + 1, Column = left + 1, Rows = new Range { Count = height }, Columns = new Range { Count = width } };
             }
         }
     }
@@ -107,6 +108,8 @@ namespace Microsoft.Office.Interop.Excel
     {
         public string Text;
         public int Count;
+        public int Row;
+        public int Column;
         public Range Rows;
         public Range Columns;
     }

@@ -1,6 +1,5 @@
 // Stands in for Microsoft PowerPoint's interop (Microsoft.Office.Interop.PowerPoint, Microsoft.Office.Core),
-// which needs PowerPoint itself: only what fileType calls. A .pptx is read with DocumentFormat.OpenXml;
-// the binary .ppt is not read (Open throws).
+// which needs PowerPoint itself: only what fileType calls. A .pptx is read with DocumentFormat.OpenXml.
 using System.Collections.Generic;
 using System.Linq;
 using DocumentFormat.OpenXml.Packaging;

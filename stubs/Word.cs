@@ -1,5 +1,5 @@
 // Stands in for Microsoft Word's interop (Microsoft.Office.Interop.Word), which needs Word itself:
-// only what fileType calls. A .docx is read with NPOI; the binary .doc is not read (Open throws).
+// only what fileType calls. A .docx is read with NPOI.
 using System.IO;
 using System.Windows.Forms;
 using NPOI.XWPF.Extractor;

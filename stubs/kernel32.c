@@ -21,7 +21,6 @@ static char *trim(char *s)
     return s;
 }
 
-/* The file's lines, each as read; none for a missing file. */
 static int read_lines(const char *file, char ***lines)
 {
     FILE *f = fopen(file, "r");

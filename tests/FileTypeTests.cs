@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using ReadFile;
 using Xunit;
@@ -35,9 +36,25 @@ public class FileTypeTests
     [Theory]
     [InlineData("sample.xlsx")]
     [InlineData("sample.xls")]
+    [InlineData("offset.xlsx")]
     public void ExcelJoinsTheShownCellsOfEverySheet(string name)
     {
         Assert.Equal("apple,42,pear,kiwi,7", reader.Excel_to_Text(Sample(name)));
+    }
+
+    [Fact]
+    public void OfficeProgramsTheUserHasOpenKeepRunning()
+    {
+        Process[] open = Array.ConvertAll(new[] { "WINWORD", "powerpnt", "excel" }, name =>
+        {
+            File.Copy("/bin/sleep", Sample(name), true);
+            return Process.Start(Sample(name), "60");
+        });
+        reader.Word_to_Text(Sample("sample.docx"));
+        reader.PPT_to_Text(Sample("sample.pptx"));
+        reader.Excel_to_Text(Sample("sample.xlsx"));
+        Assert.All(open, program => Assert.False(program.HasExited));
+        Array.ForEach(open, program => program.Kill());
     }
 
     [Fact]

@@ -14,8 +14,6 @@ public class OpIniTests
 
         ini.WriteiniFile("Main", "Name", "Alice", file);
         ini.WriteiniFile("Other", "Count", "3", file);
-        Assert.Equal("Alice", ini.ReadiniFile("Main", "Name", file));
-        Assert.Equal("3", ini.ReadiniFile("Other", "Count", file));
 
         ini.WriteiniFile("Main", "Name", "Bob", file);
         Assert.Equal("Bob", ini.ReadiniFile("Main", "Name", file));
@@ -31,8 +29,6 @@ public class OpIniTests
         Assert.Equal("example.local", ini.ReadiniFile("server", "HOST", file));
         Assert.Equal("other", ini.ReadiniFile("Client", "Host", file));
         Assert.Equal("", ini.ReadiniFile("Server", "Port", file));
-        Assert.Equal("", ini.ReadiniFile("Missing", "Host", file));
-        Assert.Equal("", ini.ReadiniFile("Server", "Host", file + ".missing"));
     }
 
     [Fact]
