@@ -72,13 +72,13 @@ namespace ReadFile
 
 	            for (int i = 0; i < ppt_prs.Slides.Count; i++)
 	            {
-		            foreach (Microsoft.Office.Interop.PowerPoint.Shape slide in ppt_prs.Slides[i + 1].Shapes)
+		            foreach (Microsoft.Office.Interop.PowerPoint.Shape shape in ppt_prs.Slides[i + 1].Shapes)
 		            {
-			            if (slide.HasTextFrame == Microsoft.Office.Core.MsoTriState.msoTrue)
+			            if (shape.HasTextFrame == Microsoft.Office.Core.MsoTriState.msoTrue)
 			            {
-				            if (slide.TextFrame.HasText == Microsoft.Office.Core.MsoTriState.msoTrue)
+				            if (shape.TextFrame.HasText == Microsoft.Office.Core.MsoTriState.msoTrue)
 				            {
-					            string stValue = slide.TextFrame.TextRange.Text;
+					            string stValue = shape.TextFrame.TextRange.Text;
 					            str = str + stValue + "\n";
 				            }
 			            }
@@ -155,10 +155,10 @@ namespace ReadFile
             info.Attributes = FileAttributes.Normal;
 
             //divide by sheet
-            foreach (Excel.Worksheet woosheet in workbook.Worksheets)
+            foreach (Excel.Worksheet worksheet in workbook.Worksheets)
             {
                 //counts used row & column
-                Excel.Range excelRange = ((Excel.Worksheet)workbook.Worksheets[woosheet.Name]).UsedRange;  //Read the information that the sheet has used. 	
+                Excel.Range excelRange = ((Excel.Worksheet)workbook.Worksheets[worksheet.Name]).UsedRange;  //Read the information that the sheet has used. 	
                 int rowCount = excelRange.Rows.Count; //Read the information that the sheet has used the row number. 	
                 int colCount = excelRange.Columns.Count; //Read the information that the sheet has used the column number. 	
 
@@ -168,7 +168,7 @@ namespace ReadFile
                     for (int j = excelRange.Column - 1; j < excelRange.Column - 1 + colCount; j++)
                     {
 						//read the data stored in each cell of a row.
-                        string excelVal = woosheet.Range[englishCounter(j) + (i).ToString(), englishCounter(j) + (i).ToString()].Text;
+                        string excelVal = worksheet.Range[englishCounter(j) + (i).ToString(), englishCounter(j) + (i).ToString()].Text;
                         while (excelVal.Contains("\n"))
                         {
                             excelVal = excelVal.Replace("\n", "");
