@@ -31,15 +31,14 @@ namespace FilesHandler
         public string ReadiniFile(string IN_Section, string IN_Key, string IN_filepath)
         {
             StringBuilder strbiniData = new StringBuilder(255);
-            int i = GetPrivateProfileString(IN_Section, IN_Key, "", strbiniData, 255, IN_filepath);
+            GetPrivateProfileString(IN_Section, IN_Key, "", strbiniData, 255, IN_filepath);
             return strbiniData.ToString();
 
         }
 
         public bool WriteiniFile(string IN_Section, string IN_Key, string IN_Val, string IN_filepath)
         {
-            StringBuilder strbiniData = new StringBuilder(255);
-            long i = WritePrivateProfileString(IN_Section, IN_Key, IN_Val, IN_filepath);
+            WritePrivateProfileString(IN_Section, IN_Key, IN_Val, IN_filepath);
             return true;
         }
 

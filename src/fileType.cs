@@ -33,15 +33,14 @@ namespace ReadFile
                 Microsoft.Office.Interop.Word.Application ap = new Microsoft.Office.Interop.Word.Application();
                 Microsoft.Office.Interop.Word.Documents docs = ap.Documents;
 
-                Microsoft.Office.Interop.Word._Document doc = (Microsoft.Office.Interop.Word._Document)docs.Open(ref file, ref miss, ref miss, ref miss, ref miss, ref miss, ref miss, ref miss, ref miss, ref miss, ref miss, ref miss, ref miss, ref miss, ref miss, ref miss);
+                Microsoft.Office.Interop.Word._Document doc = docs.Open(ref file, ref miss, ref miss, ref miss, ref miss, ref miss, ref miss, ref miss, ref miss, ref miss, ref miss, ref miss, ref miss, ref miss, ref miss, ref miss);
                 doc.ActiveWindow.Selection.WholeStory();
 
                 doc.ActiveWindow.Selection.Copy();
 
                 text = Clipboard.GetDataObject().GetData(DataFormats.Text).ToString();
 
-                object obj = System.Type.Missing;
-                doc.Close(ref obj, ref obj, ref obj);
+                doc.Close(ref miss, ref miss, ref miss);
 
                 Process[] procs = Process.GetProcessesByName("WINWORD").Where(p => !running.Contains(p.Id)).ToArray();
 
@@ -78,8 +77,7 @@ namespace ReadFile
 			            {
 				            if (shape.TextFrame.HasText == Microsoft.Office.Core.MsoTriState.msoTrue)
 				            {
-					            string stValue = shape.TextFrame.TextRange.Text;
-					            str = str + stValue + "\n";
+					            str = str + shape.TextFrame.TextRange.Text + "\n";
 				            }
 			            }
 		            }
@@ -168,7 +166,7 @@ namespace ReadFile
                     for (int j = excelRange.Column - 1; j < excelRange.Column - 1 + colCount; j++)
                     {
 						//read the data stored in each cell of a row.
-                        string excelVal = worksheet.Range[englishCounter(j) + (i).ToString(), englishCounter(j) + (i).ToString()].Text;
+                        string excelVal = worksheet.Range[englishCounter(j) + i.ToString(), englishCounter(j) + i.ToString()].Text;
                         while (excelVal.Contains("\n"))
                         {
                             excelVal = excelVal.Replace("\n", "");
@@ -184,7 +182,7 @@ namespace ReadFile
             str = str.Trim(',');
 
             workbook.Saved = true;
-            workbook.Close(System.Type.Missing, System.Type.Missing, System.Type.Missing);
+            workbook.Close(miss, miss, miss);
             excel.Quit();
 
             Process[] procs = Process.GetProcessesByName("excel").Where(p => !running.Contains(p.Id)).ToArray();
